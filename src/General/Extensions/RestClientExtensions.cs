@@ -15,7 +15,7 @@ namespace General.Extensions
 
             if (response.ErrorException != null)
             {
-                logger.Error(response.ErrorException, "The request ended with an error: {ErrorMessage}", response.ErrorMessage);
+                logger.Error(response.ErrorException, "The request ended with an error: {ErrorMessage}", response.ErrorException.Message);
             }
             else
             {
