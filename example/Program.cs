@@ -24,9 +24,10 @@ namespace Clients.FennoFen.Example
                 Time = DateTime.Now
             });
 
-            Console.WriteLine(response.ErrorException != null
-                ? response.ErrorMessage
-                : $"{(int)response.StatusCode} {response.Content}");
+            // A server that answered, even with an error status, is shown by its status code.
+            Console.WriteLine(response.StatusCode != 0
+                ? $"{(int)response.StatusCode} {response.Content}"
+                : response.ErrorMessage);
         }
     }
 }
