@@ -46,8 +46,9 @@ namespace FennoFen.Stub
                     return Results.BadRequest();
                 }
 
-                _statuses.TryGetValue((notification.PartnerId, notification.Promocode), out var previous);
-                _statuses[(notification.PartnerId, notification.Promocode)] = notification.PromocodeStatus;
+                var key = (notification.PartnerId, notification.Promocode);
+                _statuses.TryGetValue(key, out var previous);
+                _statuses[key] = notification.PromocodeStatus;
                 Console.WriteLine($"Partner {notification.PartnerId}, promocode {notification.Promocode}: {previous ?? "new"} -> {notification.PromocodeStatus}");
                 return Results.Ok(notification);
             });
